@@ -1,0 +1,485 @@
+using SharedStructures.API;
+using System;
+
+namespace SharedStructures
+{
+    /// <summary>
+    /// This code encompasses some of the methods that need to be a part of a shared library
+    /// </summary>
+    public static class MathFunctions
+    {
+        /// <summary>
+        /// This method uses one numeric value to divide into another and if the denominator is zero, the value is clipped to "0" preventing errors.
+        /// </summary>
+        /// <param name="dblNumerator"></param>
+        /// <param name="dblDenominator"></param>
+        /// <returns></returns>
+        public static object divideZero(double dblNumerator, double dblDenominator)
+        {
+            object result = null;
+
+            // A zero numerator or denominator returns a boxed int 0; otherwise the result is a
+            // boxed double. Callers must handle both boxed types.
+            if (dblNumerator == 0 | dblDenominator == 0)
+            {
+                result = 0;
+            }
+            else
+            {
+                result = (dblNumerator / dblDenominator);
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// Returns the larger of two values.
+        /// </summary>
+        /// <param name="value1"></param>
+        /// <param name="value2"></param>
+        /// <returns></returns>
+        public static object getLargerValue(double value1, double value2)
+        {
+            // Returns a boxed double. Ties return value2, and a parse failure returns a boxed int
+            // 0.
+            object largerValue = null;
+
+            try
+            {
+                if (double.Parse(VBReplacements.Val(value1)) > double.Parse(VBReplacements.Val(value2)))
+                {
+                    largerValue = double.Parse(VBReplacements.Val(value1));
+                }
+                else
+                {
+                    largerValue = double.Parse(VBReplacements.Val(value2));
+                }
+            }
+            catch (Exception)
+            {
+                largerValue = 0;
+            }
+
+            return largerValue;
+        }
+
+        /// <summary>
+        /// Returns the smaller of two values.
+        /// </summary>
+        /// <param name="value1"></param>
+        /// <param name="value2"></param>
+        /// <returns></returns>
+        public static object getSmallerValue(double value1, double value2)
+        {
+            object smallerValue = null;
+
+            try
+            {
+                if (double.Parse(VBReplacements.Val(value1)) < double.Parse(VBReplacements.Val(value2)))
+                {
+                    smallerValue = double.Parse(VBReplacements.Val(value1));
+                }
+                else
+                {
+                    smallerValue = double.Parse(VBReplacements.Val(value2));
+                }
+            }
+            catch (Exception)
+            {
+                smallerValue = 0;
+            }
+
+
+            return smallerValue;
+        }
+
+        /// <summary>
+        /// Returns the arc-tangent value of the provided value in y.
+        /// </summary>
+        /// <param name="y"></param>
+        /// <returns></returns>
+        public static double arcTAN(double y)
+        {
+            // Val round-trips the number through text before use.
+            y = double.Parse(VBReplacements.Val(y));
+            return radToDeg(Math.Atan(y));
+        }
+
+        /// <summary>
+        /// Calculates the tangent of the given angle.
+        /// </summary>
+        /// <param name="angle"></param>
+        /// <returns></returns>
+        public static double tan1(double angle)
+        {
+            angle = double.Parse(VBReplacements.Val(angle));
+            return Math.Tan(degToRad(angle));
+        }
+
+        /// <summary>
+        /// Converts the value in degrees to radians.
+        /// </summary>
+        /// <param name="angle"></param>
+        /// <returns></returns>
+        public static double degToRad(double angle)
+        {
+            angle = double.Parse(VBReplacements.Val(angle));
+            // Multiplies by pi/180, e.g. 90 gives 1.5707963.
+            return 0.017453292519943295 * angle;
+        }
+
+        /// <summary>
+        /// Converts the value in radians to degrees.
+        /// </summary>
+        /// <param name="y"></param>
+        /// <returns></returns>
+        public static double radToDeg(double y)
+        {
+            y = double.Parse(VBReplacements.Val(y));
+            // Negative radians are shifted by 2 pi, so results fall in [0, 360) for inputs above
+            // -2 pi. For example, arcTAN(-1) returns 315, not -45.
+            if (y < 0)
+            {
+                y = (6.283185307179586 + y);
+            }
+
+            return (y / 0.017453292519943295);
+        }
+
+        /// <summary>
+        /// Convert a decimal value 
+        /// </summary>
+        /// <param name="originalValue"></param>
+        /// <param name="UnitID"></param>
+        /// <param name="isMetric"></param>
+        /// <param name="digitPrecision"></param>
+        /// <returns></returns>
+        public static decimal convertNumber(decimal originalValue, long UnitID, bool isMetric, int digitPrecision = 15)
+        {
+            // Unit 11 (speed) maps to no unit, so the value is returned unchanged. Unknown IDs are
+            // treated as lengths.
+            string fromUnit = GetColumnUnits(isMetric, UnitID);
+
+            if (string.IsNullOrWhiteSpace(fromUnit))
+            {
+                return originalValue;
+            }
+
+            // Converts to the counterpart system, e.g. isMetric with unit 1 turns 25.4 mm into 1
+            // inch.
+            string nTO = GetConvertUnits(fromUnit);
+
+            return convertUnit(fromUnit, nTO, originalValue, digitPrecision);
+        }
+
+        public static decimal convertNumberFromString(string originalValue, string toUnit, bool iConvert = false, int digitPrecision = 15)
+        {
+            if (string.IsNullOrWhiteSpace(toUnit))
+            {
+                // Without a target unit, Val turns the text into a number. The later decimal.Parse
+                // throws on non-numeric text.
+                return decimal.Parse(VBReplacements.Val(originalValue));
+            }
+
+            var nFROM = "";
+
+            if (iConvert || userSettings.metricMode)
+            {
+                nFROM = GetConvertUnits(toUnit);
+            }
+            else
+            {
+                nFROM = originalValue;
+            }
+            return convertUnit(nFROM, toUnit, decimal.Parse(originalValue), digitPrecision);
+        }
+
+        private static string GetColumnUnits(bool isMetric, long unitID)
+        {
+            switch (unitID)
+            {
+                case 1:
+                    return isMetric ? "mm" : "inch";
+                case 2:           // 'length in numeric or text use same
+                    return isMetric ? "m" : "foot";
+                case 3:           // 'length
+                    return isMetric ? "mm" : "inch";
+                case 4:           // 'length
+                    return isMetric ? "mm" : "inch";
+                case 5:           // 'area
+                    return isMetric ? "cm2" : "inch2";
+                case 6:           // 'length
+                    return isMetric ? "mm" : "inch";
+                case 7:           // 'length
+                    return isMetric ? "mm" : "inch";
+                case 8:           // 'length
+                    return isMetric ? "mm" : "inch";
+                case 9:           // 'length
+                    return isMetric ? "mm" : "inch";
+                case 10:          // 'thread pitch
+                    return isMetric ? "thread pitch mm" : "tpi";
+                case 11:          // 'speed
+                    return "";
+                default:
+                    return isMetric ? "mm" : "inch";
+            }
+        }
+
+        /// <summary>
+        /// Maps a unit to its counterpart in both directions. Unknown names come back unchanged,
+        /// which makes the conversion an identity.
+        /// </summary>
+        private static string GetConvertUnits(string toUnit)
+        {
+            switch (toUnit)
+            {
+                case "inch":
+                case "in":
+                    return "mm";
+                case "inch2":
+                case "in2":
+                    return "cm2";
+                case "inch3":
+                case "in3":
+                    return "cm3";
+                case "pitch":
+                case "thread pitch mm":
+                case "p":
+                    return "tpi";
+                case "tpi":
+                    return "thread pitch mm";
+                case "foot":
+                case "ft":
+                    return "m";
+                case "foot2":
+                case "ft2":
+                    return "m2";
+                case "lb":
+                case "pound":
+                case "lbs":
+                    return "kilo";
+                case "mm":
+                    return "inch";
+                case "cm2":
+                    return "inch2";
+                case "cm3":
+                    return "inch3";
+                case "m":
+                    return "foot";
+                case "m2":
+                    return "foot2";
+                case "kilo":
+                    return "pound";
+                default:
+                    return toUnit;
+            }
+        }
+
+        public static decimal convertUnit(string fromUnit, string toUnit, decimal fromValue)
+        {
+            // Rounds to sysSettings.pricingDecimals.
+            return convertUnit(fromUnit, toUnit, fromValue, sysSettings.pricingDecimals);
+        }
+
+        public static decimal convertUnit(string fromUnit, string toUnit, decimal fromValue, int digitPrecision)
+        {
+            decimal functionReturnValue = fromValue;
+
+            if (string.IsNullOrEmpty(toUnit))
+            {
+                return functionReturnValue;
+            }
+
+            if (string.IsNullOrEmpty(fromUnit))
+            {
+                return functionReturnValue;
+            }
+
+            // Zero returns early, which also keeps the thread-pitch reciprocals from dividing by
+            // zero.
+            if (fromValue == (decimal)0.0)
+            {
+                return functionReturnValue;
+            }
+
+            try
+            {
+                // Conversions pivot through an intermediate unit: inches for length, pounds for
+                // weight, and cm2 and cm3 for area and volume. Both steps run before the same-unit
+                // check.
+                decimal iVal = ConvertToImperial(fromUnit, fromValue);
+                decimal oVal = ConvertImperialToValue(toUnit, iVal);
+
+                if ((fromUnit ?? "") == (toUnit ?? ""))
+                {
+                    functionReturnValue = fromValue;
+                }
+                else if ((fromUnit ?? "") == "kgperm" & (toUnit ?? "") == "lbperft")
+                {
+                    functionReturnValue = (fromValue * (decimal)0.671968975);
+                }
+                else if ((fromUnit ?? "") == "lbperft" & (toUnit ?? "") == "kgperm")
+                {
+                    functionReturnValue = (fromValue * (decimal)1.488163944);
+                }
+                else
+                {
+                    functionReturnValue = oVal;
+                }
+
+                // The cap is 15 digits. A negative precision throws inside the try, and the
+                // unrounded original value is returned.
+                if (digitPrecision > 15)
+                {
+                    digitPrecision = 15;
+                }
+
+                functionReturnValue = (decimal)Math.Round(functionReturnValue, digitPrecision);
+            }
+            catch (Exception)
+            { functionReturnValue = fromValue; }
+
+            return functionReturnValue;
+        }
+
+        private static decimal ConvertImperialToValue(string toUnit, decimal fromValue)
+        {
+            switch (toUnit)
+            {
+                case "mm":
+                case "thread pitch mm":
+                    // The intermediate value is in inches, so 1 inch gives 25.4 mm.
+                    return fromValue * (decimal)25.4;
+                case "meter":
+                case "m":
+                    return fromValue / (decimal)39.37007874;
+                case "m2":
+                case "meter2":
+                    return fromValue / (decimal)1550.0031;
+                case "cm2":
+                    // Area pivots on cm2, not in2: 1 inch2 arrives as 6.4516 and stays 6.4516 cm2.
+                    return fromValue * (decimal)6.4516;
+                case "cm3":
+                    return fromValue * (decimal)16.387064;
+                case "ft":                        // feet
+                case "foot":
+                case "f":
+                    return fromValue / (decimal)12;
+                case "f2":                        // feet square
+                case "foot2":
+                case "ft2":
+                    return fromValue / (decimal)144;
+                case "in":
+                case "inch":
+                case "i":
+                    return fromValue;
+                case "i2":
+                case "inch2":
+                case "in2":
+                    // Turns the cm2 pivot into in2, e.g. 6.4516 becomes 1.
+                    return fromValue / (decimal)6.4516;
+                case "i3":
+                case "inch3":
+                case "in3":
+                    return fromValue / (decimal)16.387064;
+                case "pitch":
+                case "tpi":
+                    // The reciprocal of the pitch in inches gives threads per inch, e.g. 0.05 in
+                    // gives 20 tpi.
+                    return (decimal)1 / fromValue;
+                case "lb":
+                case "pound":
+                case "lbs":
+                case "l":
+                    return fromValue;
+                case "kg":
+                case "kilo":
+                case "k":
+                    // The pivot is pounds, so 1 lb gives 0.45359 kg.
+                    return fromValue * (decimal)0.45359;
+                case "hp/in3":
+                    return fromValue / (decimal)0.6102374409;
+                case "hp/dm3":
+                    return fromValue * (decimal)0.6102374409;
+                case "lb/in3":
+                    return fromValue / (decimal)2.768;
+                case "g/dm3":
+                    return fromValue * (decimal)2.768;
+                default:
+                    return fromValue;
+            }
+        }
+
+        private static decimal ConvertToImperial(string fromUnit, decimal fromValue)
+        {
+            switch (fromUnit)
+            {
+                case "mm":
+                case "thread pitch mm":
+                    return fromValue / (decimal)25.4;
+                case "meter":
+                case "m":
+                    return fromValue * (decimal)39.37007874;
+                case "m2":
+                case "meter2":
+                    return fromValue * (decimal)1550.0031;
+                // Area and volume are already in the cm2 and cm3 pivot, so they pass through.
+                case "cm2":
+                    return fromValue;
+                case "cm3":
+                    return fromValue;
+                case "ft":                        // feet
+                case "foot":
+                case "f":
+                    return fromValue * (decimal)12;
+                case "f2":                        // feet square
+                case "foot2":
+                case "ft2":
+                    return fromValue * (decimal)144;
+                case "in":
+                case "inch":
+                case "i":
+                    return fromValue;
+                case "i2":
+                case "inch2":
+                case "in2":
+                    return fromValue;
+                case "i3":
+                case "inch3":
+                case "in3":
+                    return fromValue;
+                case "pitch":
+                case "tpi":
+                    // Values of 1 or less are taken as a pitch in inches. Larger values are taken
+                    // as threads per inch and inverted, e.g. 20 becomes 0.05.
+                    if (fromValue <= 1)
+                    {
+                        return fromValue;
+                    }
+
+                    return 1 / fromValue;
+                case "lb":
+                case "pound":
+                case "lbs":
+                case "l":
+                    return fromValue;
+                case "kg":
+                case "kilo":
+                case "k":
+                    return fromValue / (decimal)0.45359;
+                // These density and power units pass through unchanged; only the reverse step
+                // scales them.
+                case "hp/in3":
+                    return fromValue;
+                case "hp/dm3":
+                    return fromValue;
+                case "lb/in3":
+                    return fromValue;
+                case "g/dm3":
+                    return fromValue;
+                default:
+                    return fromValue;
+            }
+        }
+    }
+}
