@@ -242,6 +242,7 @@ namespace SharedStructures
             switch (DBType)
             {
                 case E_DBTypes.SQLite:
+                case E_DBTypes.SQLiteConnectionString:
                     return new SQLiteDataAdapter(sqlString, connString);
                 case E_DBTypes.MSAccess:
                 case E_DBTypes.MSSQL:
@@ -261,6 +262,7 @@ namespace SharedStructures
             switch (DBType)
             {
                 case E_DBTypes.SQLite:
+                case E_DBTypes.SQLiteConnectionString:
                     return new SQLiteCommandBuilder((SQLiteDataAdapter)da);
                 case E_DBTypes.MSAccess:
                 case E_DBTypes.MSSQL:
