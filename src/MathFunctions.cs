@@ -189,7 +189,7 @@ namespace SharedStructures
             }
             else
             {
-                nFROM = originalValue;
+                nFROM = toUnit;
             }
             return convertUnit(nFROM, toUnit, decimal.Parse(originalValue), digitPrecision);
         }
