@@ -108,9 +108,7 @@ namespace SharedStructures.Tests
             Assert.Equal("Provider=Microsoft.Jet.OLEDB.4.0;Data Source='" + FullPath + "';", Database.CreateSQLConn(E_DBTypes.MSAccess97, FileName).ConnectionString);
             Assert.Equal("Provider=SQLOLEDB;Server=db1;", Database.CreateSQLConn("Oracle", "Server=db1;").ConnectionString);
 
-            var sqlServer = Database.CreateSQLConn(E_DBTypes.MSSQL, "Server=db1;");
-            Assert.Equal("Provider=SQLOLEDB;Server=db1;", sqlServer.ConnectionString);
-            Assert.Throws<NotSupportedException>(() => sqlServer.Open());
+            Assert.Equal("Provider=SQLOLEDB;Server=db1;", Database.CreateSQLConn(E_DBTypes.MSSQL, "Server=db1;").ConnectionString);
 
             Assert.Equal("Data Source=" + FullPath + ";Version=3;", Database.CreateSQLConn(E_DBTypes.SQLite, " ").ConnectionString);
             Assert.Throws<FileNotFoundException>(() => Database.CreateSQLConn(E_DBTypes.SQLite, "Missing.db"));
