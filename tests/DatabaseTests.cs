@@ -49,8 +49,7 @@ namespace SharedStructures.Tests
         public void DatabaseSettingsAreSavedAndReadBack()
         {
             Assert.Equal(new[] { E_DBTypes.SQLite, E_DBTypes.MSSQL }, Database.GetAvailableDBTypes());
-            var savedType = new Settings().DBType;
-            var savedPath = new Settings().DBPath;
+            var saved = new Settings();
             try
             {
                 Database.SetDatabaseGlobals(E_DBTypes.SQLiteConnectionString, "Data Source=" + FullPath);
@@ -62,7 +61,7 @@ namespace SharedStructures.Tests
             }
             finally
             {
-                Database.SetDatabaseGlobals(savedType, savedPath);
+                Database.SetDatabaseGlobals(saved.DBType, saved.DBPath);
                 Database.SaveDatabaseSettings();
             }
         }
