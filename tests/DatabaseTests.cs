@@ -49,7 +49,8 @@ namespace SharedStructures.Tests
         public void DatabaseSettingsAreSavedAndReadBack()
         {
             Assert.Equal(new[] { E_DBTypes.SQLite, E_DBTypes.MSSQL }, Database.GetAvailableDBTypes());
-            var saved = new Settings();
+            var savedType = new Settings().DBType;
+            var savedPath = new Settings().DBPath;
             try
             {
                 Database.SetDatabaseGlobals(E_DBTypes.SQLiteConnectionString, "Data Source=" + FullPath);
@@ -61,7 +62,7 @@ namespace SharedStructures.Tests
             }
             finally
             {
-                Database.SetDatabaseGlobals(saved.DBType, saved.DBPath);
+                Database.SetDatabaseGlobals(savedType, savedPath);
                 Database.SaveDatabaseSettings();
             }
         }
