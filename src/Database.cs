@@ -313,6 +313,7 @@ namespace SharedStructures
                     executeSQL("DBCC CHECKIDENT (" + QuoteIdentifier(tableName) + ", reseed, 1)");
                     break;
                 case E_DBTypes.SQLite:
+                case E_DBTypes.SQLiteConnectionString:
                     executeSQL("DELETE FROM SQLITE_SEQUENCE WHERE NAME = ?;", tableName ?? "");
                     break;
                 case E_DBTypes.MSAccess:

@@ -167,9 +167,12 @@ namespace SharedStructures.Tests
             Assert.Equal("bolt,O'Neil", Names());
         }
 
-        [Fact]
-        public void ResetTableIndexForgetsTheSQLiteSequence()
+        [Theory]
+        [InlineData(E_DBTypes.SQLite)]
+        [InlineData(E_DBTypes.SQLiteConnectionString)]
+        public void ResetTableIndexForgetsTheSQLiteSequence(string dbType)
         {
+            Use(dbType);
             const string sequence = "SELECT COUNT(*) FROM SQLITE_SEQUENCE WHERE NAME = 'Parts'";
             Assert.Equal("1", Database.getSingleDBValue(sequence));
             Database.ResetTableIndex("Parts");
