@@ -282,8 +282,7 @@ namespace SharedStructures
             try
             {
                 long recordID;
-                // A non-numeric ID makes this a silent no-op, and every database error is
-                // swallowed, so callers get no signal of failure.
+                // A non-numeric ID makes this a silent no-op; a database error reaches the caller.
                 if (!long.TryParse(databaseID, out recordID))
                 {
                     return;
@@ -295,6 +294,7 @@ namespace SharedStructures
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
@@ -457,9 +457,8 @@ namespace SharedStructures
 
         private static string GetMSAccessConnectionString(string dbPath)
         {
-            // Existence is checked before rooting, so a relative path is tested against the
-            // current working directory.
-            if (!FileBasedDatabaseExists(dbPath))
+            // A relative path is checked and opened in this library's folder.
+            if (!FileBasedDatabaseExists(Path.Combine(GetDLLBaseDir(), dbPath)))
             {
                 throw new FileNotFoundException(dbPath);
             }
@@ -474,7 +473,7 @@ namespace SharedStructures
 
         private static string GetMSAccess97ConnectionString(string dbPath)
         {
-            if (!FileBasedDatabaseExists(dbPath))
+            if (!FileBasedDatabaseExists(Path.Combine(GetDLLBaseDir(), dbPath)))
             {
                 throw new FileNotFoundException(dbPath);
             }
@@ -498,7 +497,7 @@ namespace SharedStructures
         //Builds a SQLite connection string from a database file path
         private static string GetSQLiteFileConnectionString(string dbPath)
         {
-            if (!FileBasedDatabaseExists(dbPath))
+            if (!FileBasedDatabaseExists(Path.Combine(GetDLLBaseDir(), dbPath)))
             {
                 throw new FileNotFoundException(dbPath);
             }
@@ -533,15 +532,15 @@ namespace SharedStructures
         }
 
         /// <summary>
-        /// Opens the machine-wide key with write access. A missing key, a missing value or denied
-        /// access is only written to the console, and the settings stay as they were.
+        /// Opens the machine-wide key for reading. A missing key, a missing value or denied access
+        /// is only written to the console, and the settings stay as they were.
         /// </summary>
         private static void SetSettingsFromRegistry()
         {
             try
             {
                 string db;
-                var regKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\VelveVel", true);
+                var regKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\VelveVel");
 
                 db = regKey.GetValue("DBType").ToString();
 

@@ -305,8 +305,8 @@ namespace SharedStructures
             try
             {
                 // Conversions pivot through an intermediate unit: inches for length, pounds for
-                // weight, and cm2 and cm3 for area and volume. Both steps run before the same-unit
-                // check.
+                // weight and in2 for area. Volume units pass the first step unchanged and the
+                // second scales them. Both steps run before the same-unit check.
                 decimal iVal = ConvertToImperial(fromUnit, fromValue);
                 decimal oVal = ConvertImperialToValue(toUnit, iVal);
 
@@ -357,7 +357,7 @@ namespace SharedStructures
                 case "meter2":
                     return fromValue / (decimal)1550.0031;
                 case "cm2":
-                    // Area pivots on cm2, not in2: 1 inch2 arrives as 6.4516 and stays 6.4516 cm2.
+                    // The intermediate value is in in2, so 1 inch2 gives 6.4516 cm2.
                     return fromValue * (decimal)6.4516;
                 case "cm3":
                     return fromValue * (decimal)16.387064;
@@ -376,8 +376,7 @@ namespace SharedStructures
                 case "i2":
                 case "inch2":
                 case "in2":
-                    // Turns the cm2 pivot into in2, e.g. 6.4516 becomes 1.
-                    return fromValue / (decimal)6.4516;
+                    return fromValue;
                 case "i3":
                 case "inch3":
                 case "in3":
@@ -423,9 +422,9 @@ namespace SharedStructures
                 case "m2":
                 case "meter2":
                     return fromValue * (decimal)1550.0031;
-                // Area and volume are already in the cm2 and cm3 pivot, so they pass through.
                 case "cm2":
-                    return fromValue;
+                    return fromValue / (decimal)6.4516;
+                // Volume is not converted here; cm3 and in3 pass through.
                 case "cm3":
                     return fromValue;
                 case "ft":                        // feet

@@ -27,28 +27,28 @@ namespace SharedStructures
         /// supported extensions at time of last update 10/21/2019
         /// </summary>
         public const string supportedExtensions = "All Files|*.*" +    // 0-Default-All
-        "|ASCIS File (SAT,SAB)|*.SAT,*.SAB" +     //1
-        "|AutoCAD Files (DXF,DWG,IPT)|*.DXF,*.DWG,*.IPT)" +      //2     
+        "|ASCIS File (SAT,SAB)|*.SAT;*.SAB" +     //1
+        "|AutoCAD Files (DXF,DWG,IPT)|*.DXF;*.DWG;*.IPT" +      //2     
         "|CADkey File (CDL)|*.CDL" +      //3
         "|DCX File (DCX)|*.DCX" +     //4
-        "|Standard Graphics (GIF, JPG, JPEG, BMP, PNG, TIF, TIFF)|*.GIF,*.JPG,*.JPEG,*.BMP,*.PNG,*.TIF,*.TIFF" +      //5
-        "|IGES File (IGS, IGES)|*.IGS,*.IGES" +      //6
+        "|Standard Graphics (GIF, JPG, JPEG, BMP, PNG, TIF, TIFF)|*.GIF;*.JPG;*.JPEG;*.BMP;*.PNG;*.TIF;*.TIFF" +      //5
+        "|IGES File (IGS, IGES)|*.IGS;*.IGES" +      //6
         "|Windows DIB File (DIB)|*.DIB" +      //7
-        "|ParaSolid File (X_B,X_T,XMT_BIN,XMT_TXT)|*.X_B,*.X_T,*.XMT_BIN,*.XMT_TXT" +     //8
-        "|Pegasus File (IMX, PIC)|*.IMX,*.PIC" +      //9
+        "|ParaSolid File (X_B,X_T,XMT_BIN,XMT_TXT)|*.X_B;*.X_T;*.XMT_BIN;*.XMT_TXT" +     //8
+        "|Pegasus File (IMX, PIC)|*.IMX;*.PIC" +      //9
         "|Adobe Acrobat (PDF)|*.PDF" +     //10
-        "|ProE File (PRT,XPR,ASM,XAS)|*.PRT,*.XPR,*.ASM,*.XAS" +     //11
-        "|STEP File (STP,STEP)|*.STP,*.STEP" +     //12
+        "|ProE File (PRT,XPR,ASM,XAS)|*.PRT;*.XPR;*.ASM;*.XAS" +     //11
+        "|STEP File (STP,STEP)|*.STP;*.STEP" +     //12
         "|STL File (STL)|*.STL" +      //13
-        "|Solid Edge File (PAR,ASM)|*.PAR,*.ASM" +      //14
-        "|SolidWorks File (SLDPRT,SLDASM,SLDDRW)|*.SLDPRT,*.SLDASM,*.SLDDRW" +      //15
+        "|Solid Edge File (PAR,ASM)|*.PAR;*.ASM" +      //14
+        "|SolidWorks File (SLDPRT,SLDASM,SLDDRW)|*.SLDPRT;*.SLDASM;*.SLDDRW" +      //15
         "|TARGA File (TGA)|*.TGA" +      //16
-        "|Teksoft ProCAM File (PRT,3D,PCII)|*.PRT,*.3D,*.PCII)" +      //17
-        "|VDA File (VDA,PRT)|*.VDA,*.PRT" +      //18
+        "|Teksoft ProCAM File (PRT,3D,PCII)|*.PRT;*.3D;*.PCII" +      //17
+        "|VDA File (VDA,PRT)|*.VDA;*.PRT" +      //18
         "|VDAFS File (VDA)|*.VDA" +       //19
         "|VMRL File (WRL)|*.WRL" +       //20
         "|WSQ Fingerprint File (WSQ)|*.WSQ" +      //21
-        "|Windows MetaFile (EMF,WMF)|*.EMF,*.WMF" +    //22
+        "|Windows MetaFile (EMF,WMF)|*.EMF;*.WMF" +    //22
         "|ZSoft PC Paintbrush File (PCX)|*.PCX";   //23
 
         /// <summary>

@@ -11,8 +11,8 @@ using Xunit;
 namespace SharedStructures.Tests
 {
     /// <summary>
-    /// Each test starts from a new SQLite file, Parts, in the library's folder, which is also the
-    /// current directory so that the SQLite type's relative path is found.
+    /// Each test starts from a new SQLite file, Parts, in the library's folder. The current
+    /// directory is elsewhere, so the SQLite type's relative path must be found in that folder.
     /// </summary>
     public class DatabaseTests
     {
@@ -22,7 +22,7 @@ namespace SharedStructures.Tests
 
         public DatabaseTests()
         {
-            Environment.CurrentDirectory = Folder;
+            Environment.CurrentDirectory = Path.GetTempPath();
             File.Delete(FullPath);
             using (var conn = Database.CreateSQLConn(E_DBTypes.SQLiteConnectionString, "Data Source=" + FullPath))
             {
@@ -165,6 +165,8 @@ namespace SharedStructures.Tests
 
             Database.saveDatabaseField("Parts", "Name", "gone", "two");
             Assert.Equal("bolt,O'Neil", Names());
+
+            Assert.ThrowsAny<DbException>(() => Database.saveDatabaseField("Parts", "Weight", "5", "1"));
         }
 
         [Theory]

@@ -42,6 +42,8 @@ namespace SharedStructures.Tests
             Assert.Equal(10.7639m, MathFunctions.convertUnit("m2", "foot2", 1m, 4));
             Assert.Equal(1m, MathFunctions.convertUnit("cm2", "inch2", 6.4516m, 4));
             Assert.Equal(16.387064m, MathFunctions.convertUnit("inch3", "cm3", 1m, 6));
+            Assert.Equal(1m, MathFunctions.convertUnit("cm2", "m2", 10000m, 4));
+            Assert.Equal(144m, MathFunctions.convertUnit("foot2", "inch2", 1m, 4));
             Assert.Equal(0.4536m, MathFunctions.convertUnit("lb", "kilo", 1m, 4));
             Assert.Equal(20m, MathFunctions.convertUnit("inch", "tpi", 0.05m, 4));
             Assert.Equal(0.05m, MathFunctions.convertUnit("tpi", "inch", 20m, 4));
