@@ -125,7 +125,7 @@ namespace SharedStructures
         {
             angle = double.Parse(VBReplacements.Val(angle));
             // Multiplies by pi/180, e.g. 90 gives 1.5707963.
-            return 0.017453292519943295 * angle;
+            return Math.PI / 180 * angle;
         }
 
         /// <summary>
@@ -140,10 +140,10 @@ namespace SharedStructures
             // -2 pi. For example, arcTAN(-1) returns 315, not -45.
             if (y < 0)
             {
-                y = (6.283185307179586 + y);
+                y = (2 * Math.PI + y);
             }
 
-            return (y / 0.017453292519943295);
+            return (y / (Math.PI / 180));
         }
 
         /// <summary>
