@@ -20,7 +20,7 @@ namespace SharedStructures
 
             // A zero numerator or denominator returns a boxed int 0; otherwise the result is a
             // boxed double. Callers must handle both boxed types.
-            if (dblNumerator == 0 | dblDenominator == 0)
+            if (dblNumerator == 0 || dblDenominator == 0)
             {
                 result = 0;
             }
@@ -297,7 +297,7 @@ namespace SharedStructures
 
             // Zero returns early, which also keeps the thread-pitch reciprocals from dividing by
             // zero.
-            if (fromValue == (decimal)0.0)
+            if (fromValue == 0)
             {
                 return functionReturnValue;
             }
@@ -310,17 +310,17 @@ namespace SharedStructures
                 decimal iVal = ConvertToImperial(fromUnit, fromValue);
                 decimal oVal = ConvertImperialToValue(toUnit, iVal);
 
-                if ((fromUnit ?? "") == (toUnit ?? ""))
+                if (fromUnit == toUnit)
                 {
                     functionReturnValue = fromValue;
                 }
-                else if ((fromUnit ?? "") == "kgperm" & (toUnit ?? "") == "lbperft")
+                else if (fromUnit == "kgperm" && toUnit == "lbperft")
                 {
-                    functionReturnValue = (fromValue * (decimal)0.671968975);
+                    functionReturnValue = (fromValue * 0.671968975m);
                 }
-                else if ((fromUnit ?? "") == "lbperft" & (toUnit ?? "") == "kgperm")
+                else if (fromUnit == "lbperft" && toUnit == "kgperm")
                 {
-                    functionReturnValue = (fromValue * (decimal)1.488163944);
+                    functionReturnValue = (fromValue * 1.488163944m);
                 }
                 else
                 {
@@ -334,7 +334,7 @@ namespace SharedStructures
                     digitPrecision = 15;
                 }
 
-                functionReturnValue = (decimal)Math.Round(functionReturnValue, digitPrecision);
+                functionReturnValue = Math.Round(functionReturnValue, digitPrecision);
             }
             catch (Exception)
             { functionReturnValue = fromValue; }
@@ -349,26 +349,26 @@ namespace SharedStructures
                 case "mm":
                 case "thread pitch mm":
                     // The intermediate value is in inches, so 1 inch gives 25.4 mm.
-                    return fromValue * (decimal)25.4;
+                    return fromValue * 25.4m;
                 case "meter":
                 case "m":
-                    return fromValue / (decimal)39.37007874;
+                    return fromValue / 39.37007874m;
                 case "m2":
                 case "meter2":
-                    return fromValue / (decimal)1550.0031;
+                    return fromValue / 1550.0031m;
                 case "cm2":
                     // The intermediate value is in in2, so 1 inch2 gives 6.4516 cm2.
-                    return fromValue * (decimal)6.4516;
+                    return fromValue * 6.4516m;
                 case "cm3":
-                    return fromValue * (decimal)16.387064;
+                    return fromValue * 16.387064m;
                 case "ft":                        // feet
                 case "foot":
                 case "f":
-                    return fromValue / (decimal)12;
+                    return fromValue / 12;
                 case "f2":                        // feet square
                 case "foot2":
                 case "ft2":
-                    return fromValue / (decimal)144;
+                    return fromValue / 144;
                 case "in":
                 case "inch":
                 case "i":
@@ -380,12 +380,12 @@ namespace SharedStructures
                 case "i3":
                 case "inch3":
                 case "in3":
-                    return fromValue / (decimal)16.387064;
+                    return fromValue / 16.387064m;
                 case "pitch":
                 case "tpi":
                     // The reciprocal of the pitch in inches gives threads per inch, e.g. 0.05 in
                     // gives 20 tpi.
-                    return (decimal)1 / fromValue;
+                    return 1 / fromValue;
                 case "lb":
                 case "pound":
                 case "lbs":
@@ -395,15 +395,15 @@ namespace SharedStructures
                 case "kilo":
                 case "k":
                     // The pivot is pounds, so 1 lb gives 0.45359 kg.
-                    return fromValue * (decimal)0.45359;
+                    return fromValue * 0.45359m;
                 case "hp/in3":
-                    return fromValue / (decimal)0.6102374409;
+                    return fromValue / 0.6102374409m;
                 case "hp/dm3":
-                    return fromValue * (decimal)0.6102374409;
+                    return fromValue * 0.6102374409m;
                 case "lb/in3":
-                    return fromValue / (decimal)2.768;
+                    return fromValue / 2.768m;
                 case "g/dm3":
-                    return fromValue * (decimal)2.768;
+                    return fromValue * 2.768m;
                 default:
                     return fromValue;
             }
@@ -415,26 +415,26 @@ namespace SharedStructures
             {
                 case "mm":
                 case "thread pitch mm":
-                    return fromValue / (decimal)25.4;
+                    return fromValue / 25.4m;
                 case "meter":
                 case "m":
-                    return fromValue * (decimal)39.37007874;
+                    return fromValue * 39.37007874m;
                 case "m2":
                 case "meter2":
-                    return fromValue * (decimal)1550.0031;
+                    return fromValue * 1550.0031m;
                 case "cm2":
-                    return fromValue / (decimal)6.4516;
+                    return fromValue / 6.4516m;
                 // Volume is not converted here; cm3 and in3 pass through.
                 case "cm3":
                     return fromValue;
                 case "ft":                        // feet
                 case "foot":
                 case "f":
-                    return fromValue * (decimal)12;
+                    return fromValue * 12;
                 case "f2":                        // feet square
                 case "foot2":
                 case "ft2":
-                    return fromValue * (decimal)144;
+                    return fromValue * 144;
                 case "in":
                 case "inch":
                 case "i":
@@ -465,7 +465,7 @@ namespace SharedStructures
                 case "kg":
                 case "kilo":
                 case "k":
-                    return fromValue / (decimal)0.45359;
+                    return fromValue / 0.45359m;
                 // These density and power units pass through unchanged; only the reverse step
                 // scales them.
                 case "hp/in3":
