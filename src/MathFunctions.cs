@@ -167,9 +167,9 @@ namespace SharedStructures
 
             // Converts to the counterpart system, e.g. isMetric with unit 1 turns 25.4 mm into 1
             // inch.
-            string nTO = GetConvertUnits(fromUnit);
+            string toUnit = GetConvertUnits(fromUnit);
 
-            return convertUnit(fromUnit, nTO, originalValue, digitPrecision);
+            return convertUnit(fromUnit, toUnit, originalValue, digitPrecision);
         }
 
         public static decimal convertNumberFromString(string originalValue, string toUnit, bool iConvert = false, int digitPrecision = 15)
@@ -181,17 +181,17 @@ namespace SharedStructures
                 return decimal.Parse(VBReplacements.Val(originalValue));
             }
 
-            var nFROM = "";
+            var fromUnit = "";
 
             if (iConvert || userSettings.metricMode)
             {
-                nFROM = GetConvertUnits(toUnit);
+                fromUnit = GetConvertUnits(toUnit);
             }
             else
             {
-                nFROM = toUnit;
+                fromUnit = toUnit;
             }
-            return convertUnit(nFROM, toUnit, decimal.Parse(originalValue), digitPrecision);
+            return convertUnit(fromUnit, toUnit, decimal.Parse(originalValue), digitPrecision);
         }
 
         private static string GetColumnUnits(bool isMetric, long unitID)
@@ -229,9 +229,9 @@ namespace SharedStructures
         /// Maps a unit to its counterpart in both directions. Unknown names come back unchanged,
         /// which makes the conversion an identity.
         /// </summary>
-        private static string GetConvertUnits(string toUnit)
+        private static string GetConvertUnits(string unit)
         {
-            switch (toUnit)
+            switch (unit)
             {
                 case "inch":
                 case "in":
@@ -271,7 +271,7 @@ namespace SharedStructures
                 case "kilo":
                     return "pound";
                 default:
-                    return toUnit;
+                    return unit;
             }
         }
 
