@@ -136,11 +136,11 @@ namespace SharedStructures
 
             // The adapter is built from the connection string for the cached DBType, and Fill
             // works on the adapter's own connection. Results always land in a table named "temp".
-            var Adapt1 = GetDataAdapter(queryString, "");
+            var adapter = GetDataAdapter(queryString, "");
             var dataSet = new DataSet();
             openSQLConn();
 
-            Adapt1.Fill(dataSet, "temp");
+            adapter.Fill(dataSet, "temp");
             closeSQLConn();
 
             return dataSet;
@@ -153,11 +153,11 @@ namespace SharedStructures
         /// <returns></returns>
         public static object checkRecordCount(string queryString)
         {
-            var Adapt1 = GetDataAdapter(queryString, "");
+            var adapter = GetDataAdapter(queryString, "");
             var dataSet = new DataSet();
             openSQLConn();
 
-            Adapt1.Fill(dataSet, "temp");
+            adapter.Fill(dataSet, "temp");
 
             closeSQLConn();
 
@@ -173,11 +173,11 @@ namespace SharedStructures
         /// <returns></returns>
         public static object checkRecordCountVal(string queryString)
         {
-            var Adapt1 = GetDataAdapter(queryString, "");
+            var adapter = GetDataAdapter(queryString, "");
             var dataSet = new DataSet();
             openSQLConn();
 
-            Adapt1.Fill(dataSet, "temp");
+            adapter.Fill(dataSet, "temp");
 
             closeSQLConn();
 
@@ -193,7 +193,7 @@ namespace SharedStructures
         /// <param name="queryString"></param>
         public static string getSingleDBValue(string queryString, string nullValue = "")
         {
-            var Adapt1 = GetDataAdapter(queryString, "");
+            var adapter = GetDataAdapter(queryString, "");
             var dataSet = new DataSet();
 
             // Any failure, or a result with no rows, returns nullValue. A DBNull in the first cell
@@ -201,7 +201,7 @@ namespace SharedStructures
             try
             {
                 openSQLConn();
-                Adapt1.Fill(dataSet, "temp");
+                adapter.Fill(dataSet, "temp");
                 closeSQLConn();
 
                 if (dataSet.Tables["temp"].Rows.Count > 0)
@@ -539,12 +539,12 @@ namespace SharedStructures
         {
             try
             {
-                string db;
+                string dbType;
                 var regKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\VelveVel");
 
-                db = regKey.GetValue("DBType").ToString();
+                dbType = regKey.GetValue("DBType").ToString();
 
-                switch (db)
+                switch (dbType)
                 {
                     case E_DBTypes.MSAccess:
                         {
@@ -580,7 +580,7 @@ namespace SharedStructures
 
                 // Copies the registry values into the in-memory settings only; nothing is saved to
                 // disk here.
-                SetDatabaseGlobals(db, regKey.GetValue("DBPath").ToString());
+                SetDatabaseGlobals(dbType, regKey.GetValue("DBPath").ToString());
 
                 regKey.Close();
             }
