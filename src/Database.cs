@@ -24,8 +24,8 @@ namespace SharedStructures
         private static string sqlConnString = "";
 
         //Storing these database settings as variables speeds up connection time
-        private static string DBType = SharedStructures.Properties.Settings.Default.DBType;
-        private static string DBPath = SharedStructures.Properties.Settings.Default.DBPath;
+        private static string DBType = Settings.Default.DBType;
+        private static string DBPath = Settings.Default.DBPath;
 
         public static string[] GetAvailableDBTypes()
         {
@@ -41,13 +41,13 @@ namespace SharedStructures
             DBType = databaseType;
             DBPath = dataSource;
 
-            SharedStructures.Properties.Settings.Default.DBType = databaseType;
-            SharedStructures.Properties.Settings.Default.DBPath = dataSource;
+            Settings.Default.DBType = databaseType;
+            Settings.Default.DBPath = dataSource;
         }
 
         public static void SaveDatabaseSettings()
         {
-            SharedStructures.Properties.Settings.Default.Save();
+            Settings.Default.Save();
         }
 
 		/// <summary>
