@@ -74,10 +74,10 @@ namespace SharedStructures
         public static int pricingQuantity = 4;
 
         //Material Charges
-        public static string[] matCharge = new string[4];
         /// <summary>
         /// Fixed at four material charge entries.
         /// </summary>
+        public static string[] matCharge = new string[4];
         public static int displayLRQuantities = 0;
 
         //Costing Information
